@@ -1,0 +1,250 @@
+using System;
+
+namespace FBE.dot
+{
+    /// <summary>
+    /// Fast Binary Encoding dot.CommandMessage field model
+    /// </summary>
+    public class FieldModelCommandMessage : FieldModelValueType<global::dot.CommandMessage>
+    {
+        public readonly FieldModelMessage parent;
+
+        public FieldModelCommandMessage(Buffer buffer, long offset) : base(buffer, offset)
+        {
+            parent = new FieldModelMessage(buffer, 8);
+        }
+
+        /// <summary>
+        /// Field size
+        /// </summary>
+        public override long FBESize
+        { get { return 4; } } // UINT32 Size
+
+        /// <summary>
+        /// Field body size
+        /// </summary>
+        public long FBEBody
+        {
+            get
+            {
+                long fbeResult = 8 + parent.FBEBody - 4 - 4;
+                return fbeResult;
+            }
+        }
+
+        /// <summary>
+        /// Field extra size
+        /// </summary>
+        public override long FBEExtra
+        {
+            get
+            {
+                if ((_buffer.Offset + FBEOffset + FBESize) > _buffer.Size)
+                    return 0;
+
+                uint fbeStructOffset = (uint)ReadUInt32(FBEOffset);
+                if ((fbeStructOffset == 0) || ((_buffer.Offset + fbeStructOffset + 4) > _buffer.Size))
+                    return 0;
+
+                _buffer.Shift(fbeStructOffset);
+                long fbeResult = FBEBody + parent.FBEExtra;
+                _buffer.Unshift(fbeStructOffset);
+                return fbeResult;
+            }
+        }
+
+        /// <summary>
+        /// Field type
+        /// </summary>
+        public long FBEType { get { return FBETypeConst; } }
+
+        /// <summary>
+        /// Field type const
+        /// </summary>
+        public const long FBETypeConst = 11001;
+
+        public override FieldModelValueType<global::dot.CommandMessage> Clone()
+        {
+            return new FieldModelCommandMessage(_buffer, _offset);
+        }
+
+        /// <summary>
+        /// Check if the struct value is valid
+        /// </summary>
+        public override bool Verify()
+        {
+            return Verify(true);
+        }
+
+        /// <summary>
+        /// Check if the struct value is valid
+        /// </summary>
+        /// <param name="fbeVerifyType">Flag to verify FBE type (default: true)</param>
+        public bool Verify(bool fbeVerifyType)
+        {
+            if ((_buffer.Offset + FBEOffset + FBESize) > _buffer.Size)
+                return true;
+
+            uint fbeStructOffset = (uint)ReadUInt32(FBEOffset);
+            if ((fbeStructOffset == 0) || ((_buffer.Offset + fbeStructOffset + 4 + 4) > _buffer.Size))
+                return false;
+
+            uint fbeStructSize = (uint)ReadUInt32(fbeStructOffset);
+            if (fbeStructSize < 8)
+                return false;
+            uint fbeStructType = (uint)ReadUInt32(fbeStructOffset + 4);
+            if (fbeVerifyType && ((long)fbeStructType != FBEType))
+                return false;
+
+            _buffer.Shift(fbeStructOffset);
+            bool fbeResult = VerifyFields(fbeStructSize);
+            _buffer.Unshift(fbeStructOffset);
+            return fbeResult;
+        }
+
+        /// <summary>
+        /// Check if the struct value is valid
+        /// </summary>
+        /// <param name="fbeStructSize">FBE struct size</param>
+        public bool VerifyFields(long fbeStructSize)
+        {
+
+            long fbeCurrentSize = 8;
+
+            if ((fbeCurrentSize + parent.FBEBody - 4 - 4) > fbeStructSize)
+                return true;
+            if (!parent.VerifyFields(fbeStructSize))
+                return false;
+            fbeCurrentSize += parent.FBEBody - 4 - 4;
+
+            return true;
+        }
+
+        /// <summary>
+        /// Get the struct value begin
+        /// </summary>
+        public long GetBegin()
+        {
+            if ((_buffer.Offset + FBEOffset + FBESize) > _buffer.Size)
+                return 0;
+
+            uint fbeStructOffset = (uint)ReadUInt32(FBEOffset);
+            System.Diagnostics.Debug.Assert(((fbeStructOffset > 0) && ((_buffer.Offset + fbeStructOffset + 4 + 4) <= _buffer.Size)), "Model is broken!");
+            if ((fbeStructOffset == 0) || ((_buffer.Offset + fbeStructOffset + 4 + 4) > _buffer.Size))
+                return 0;
+
+            uint fbeStructSize = (uint)ReadUInt32(fbeStructOffset);
+            System.Diagnostics.Debug.Assert((fbeStructSize >= 8), "Model is broken!");
+            if (fbeStructSize < 8)
+                return 0;
+
+            _buffer.Shift(fbeStructOffset);
+            return fbeStructOffset;
+        }
+
+        /// <summary>
+        /// Get the struct value end
+        /// </summary>
+        public void GetEnd(long fbeBegin)
+        {
+            _buffer.Unshift(fbeBegin);
+        }
+
+        /// <summary>
+        /// Get the struct value (begin phase)
+        /// </summary>
+        public override void Get(out global::dot.CommandMessage fbeValue)
+        {
+            Get(out fbeValue, global::dot.CommandMessage.Default);
+        }
+
+        /// <summary>
+        /// Get the struct value (begin phase)
+        /// </summary>
+        /// <param name="fbeValue">Reference to deserialized value</param>
+        /// <param name="defaults">Default value</param>
+        public override void Get(out global::dot.CommandMessage fbeValue, global::dot.CommandMessage defaults)
+        {
+            long fbeBegin = GetBegin();
+            if (fbeBegin == 0)
+            {
+                fbeValue = defaults;
+                return;
+            }
+
+            uint fbeStructSize = (uint)ReadUInt32(0);
+            GetFields(out fbeValue, fbeStructSize);
+            GetEnd(fbeBegin);
+        }
+
+        /// <summary>
+        /// Get the struct value (fields)
+        /// </summary>
+        /// <param name="fbeValue">Reference to deserialized value</param>
+        /// <param name="fbeStructSize">FBE struct size</param>
+        public void GetFields(out global::dot.CommandMessage fbeValue, long fbeStructSize)
+        {
+            long fbeCurrentSize = 8;
+            fbeValue = global::dot.CommandMessage.Default;
+
+            if ((fbeCurrentSize + parent.FBEBody - 4 - 4) <= fbeStructSize)
+                parent.GetFields(out fbeValue.parent, fbeStructSize);
+            fbeCurrentSize += parent.FBEBody - 4 - 4;
+        }
+
+        /// <summary>
+        /// Set the struct value begin
+        /// </summary>
+        public long SetBegin()
+        {
+            System.Diagnostics.Debug.Assert(((_buffer.Offset + FBEOffset + FBESize) <= _buffer.Size), "Model is broken!");
+            if ((_buffer.Offset + FBEOffset + FBESize) > _buffer.Size)
+                return 0;
+
+            uint fbeStructSize = (uint)FBEBody;
+            uint fbeStructOffset = (uint)(_buffer.Allocate(fbeStructSize) - _buffer.Offset);
+            System.Diagnostics.Debug.Assert(((fbeStructOffset > 0) && ((_buffer.Offset + fbeStructOffset + fbeStructSize) <= _buffer.Size)), "Model is broken!");
+            if ((fbeStructOffset == 0) || ((_buffer.Offset + fbeStructOffset + fbeStructSize) > _buffer.Size))
+                return 0;
+
+            // Write the struct header
+            Write(FBEOffset, fbeStructOffset);
+            Write(fbeStructOffset, fbeStructSize);
+            Write(fbeStructOffset + 4, (uint)FBEType);
+
+            _buffer.Shift(fbeStructOffset);
+            return fbeStructOffset;
+        }
+
+        /// <summary>
+        /// Set the struct value end
+        /// </summary>
+        public void SetEnd(long fbeBegin)
+        {
+            _buffer.Unshift(fbeBegin);
+        }
+
+        /// <summary>
+        /// Set the struct value (begin phase)
+        /// </summary>
+        /// <param name="fbeValue">Struct value</param>
+        public override void Set(global::dot.CommandMessage fbeValue)
+        {
+            long fbeBegin = SetBegin();
+            if (fbeBegin == 0)
+                return;
+
+            SetFields(fbeValue);
+            SetEnd(fbeBegin);
+        }
+
+        /// <summary>
+        /// Set the struct value (fields)
+        /// </summary>
+        /// <param name="fbeValue">Struct value</param>
+        public void SetFields(global::dot.CommandMessage fbeValue)
+        {
+            parent.SetFields(fbeValue.parent);
+        }
+    }
+}
