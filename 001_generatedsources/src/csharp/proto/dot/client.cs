@@ -6,6 +6,11 @@ using System.Diagnostics;
 namespace FBE {
 namespace dot {
 
+// Fast Binary Encoding DoT client listener
+public interface IClientListener : IReceiverListener, ISenderListener, FBE.IClientListener
+{
+}
+
 // Fast Binary Encoding DoT client
 public class Client : FBE.Client, IClientListener
 {

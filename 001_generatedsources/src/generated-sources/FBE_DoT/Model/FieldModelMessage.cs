@@ -1,6 +1,5 @@
 namespace FBE.dot
 {
-    using System;
     using System.Diagnostics;
     using System.Text;
 
@@ -146,6 +145,7 @@ namespace FBE.dot
         /// </summary>
         public void GetFields(out global::dot.Message fbeValue, long fbeStructSize)
         {
+            fbeValue = global::dot.Message.Default;
         }
 
         /// <summary>

@@ -1,6 +1,5 @@
 namespace FBE.dot
 {
-    using System;
     using System.Diagnostics;
     using System.Text;
 
