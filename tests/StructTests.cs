@@ -26,6 +26,10 @@ namespace DoT.Tests
             AssertValueSemantics(login, login.Clone(), new LoginRequestMessage(Message.Default, 7, "tokens"), "LoginRequestMessage(Message(" + empty + "), 7, token)");
             Assert.True(login == login.Clone() && login != LoginRequestMessage.Default);
             Assert.Equal(new LoginRequestMessage(Message.Default, 0, ""), LoginRequestMessage.Default);
+            // A default-valued struct has a null token
+            var unset = new LoginRequestMessage();
+            Assert.True(unset != LoginRequestMessage.Default && unset.CompareTo(LoginRequestMessage.Default) < 0 && !unset.Equals(LoginRequestMessage.Default));
+            Assert.Equal(unset.GetHashCode(), new LoginRequestMessage().GetHashCode());
 
             var cast = new CastSpellCommandMessage(CommandMessage.Default, 3);
             AssertValueSemantics(cast, cast.Clone(), new CastSpellCommandMessage(CommandMessage.Default, 4), "CastSpellCommandMessage(CommandMessage(Message(" + empty + ")), 3)");

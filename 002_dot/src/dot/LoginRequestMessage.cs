@@ -87,7 +87,7 @@ namespace dot {
             result = userId.CompareTo(other.userId);
             if (result != 0)
                 return result;
-            result = token.CompareTo(other.token);
+            result = string.Compare(token, other.token);
             if (result != 0)
                 return result;
             return 0;
@@ -121,7 +121,7 @@ namespace dot {
                 return false;
             if (!userId.Equals(other.userId))
                 return false;
-            if (!token.Equals(other.token))
+            if (!string.Equals(token, other.token))
                 return false;
             return true;
         }
@@ -136,7 +136,7 @@ namespace dot {
             {
                 int hash = parent.GetHashCode();
                 hash = (hash * 397) ^ userId.GetHashCode();
-                hash = (hash * 397) ^ token.GetHashCode();
+                hash = (hash * 397) ^ (token?.GetHashCode() ?? 0);
                 return hash;
             }
         }
