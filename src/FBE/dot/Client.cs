@@ -76,10 +76,10 @@ public class Client : FBE.Client, IClientListener
     {
         switch (obj)
         {
-            case global::dot.UpgradeBuildingCommandMessage upgradeBuildingCommandMessage: if (upgradeBuildingCommandMessage.FBEType == 2) return SendListener(listener, upgradeBuildingCommandMessage);break;
-            case global::dot.Message message: if (message.FBEType == 5) return SendListener(listener, message);break;
-            case global::dot.LoginRequestMessage loginRequestMessage: if (loginRequestMessage.FBEType == 11000) return SendListener(listener, loginRequestMessage);break;
-            case global::dot.CommandMessage commandMessage: if (commandMessage.FBEType == 11001) return SendListener(listener, commandMessage);break;
+            case global::dot.UpgradeBuildingCommandMessage upgradeBuildingCommandMessage: if (upgradeBuildingCommandMessage.FBEType == global::dot.UpgradeBuildingCommandMessage.FBETypeConst) return SendListener(listener, upgradeBuildingCommandMessage);break;
+            case global::dot.Message message: if (message.FBEType == global::dot.Message.FBETypeConst) return SendListener(listener, message);break;
+            case global::dot.LoginRequestMessage loginRequestMessage: if (loginRequestMessage.FBEType == global::dot.LoginRequestMessage.FBETypeConst) return SendListener(listener, loginRequestMessage);break;
+            case global::dot.CommandMessage commandMessage: if (commandMessage.FBEType == global::dot.CommandMessage.FBETypeConst) return SendListener(listener, commandMessage);break;
         }
         return 0;
     }
@@ -324,7 +324,7 @@ public class Client : FBE.Client, IClientListener
     {
         switch (type)
         {
-            case 2: // dot.UpgradeBuildingCommandMessage
+            case global::dot.UpgradeBuildingCommandMessage.FBETypeConst:
                 UpgradeBuildingCommandMessageReceiverModel.Attach(buffer, offset);
                 Debug.Assert(UpgradeBuildingCommandMessageReceiverModel.Verify(), "dot.UpgradeBuildingCommandMessage validation failed!");
                 long sizeUpgradeBuildingCommandMessage = UpgradeBuildingCommandMessageReceiverModel.Deserialize(out UpgradeBuildingCommandMessageReceiverValue);
@@ -334,9 +334,9 @@ public class Client : FBE.Client, IClientListener
                     var text = UpgradeBuildingCommandMessageReceiverValue.ToString();
                     listener.OnReceiveLog(text);
                 }
-                ((IReceiverListener)listener).OnReceive(UpgradeBuildingCommandMessageReceiverValue);
+                listener.OnReceive(UpgradeBuildingCommandMessageReceiverValue);
                 return true;
-            case 5: // dot.Message
+            case global::dot.Message.FBETypeConst:
                 MessageReceiverModel.Attach(buffer, offset);
                 Debug.Assert(MessageReceiverModel.Verify(), "dot.Message validation failed!");
                 long sizeMessage = MessageReceiverModel.Deserialize(out MessageReceiverValue);
@@ -346,9 +346,9 @@ public class Client : FBE.Client, IClientListener
                     var text = MessageReceiverValue.ToString();
                     listener.OnReceiveLog(text);
                 }
-                ((IReceiverListener)listener).OnReceive(MessageReceiverValue);
+                listener.OnReceive(MessageReceiverValue);
                 return true;
-            case 11000: // dot.LoginRequestMessage
+            case global::dot.LoginRequestMessage.FBETypeConst:
                 LoginRequestMessageReceiverModel.Attach(buffer, offset);
                 Debug.Assert(LoginRequestMessageReceiverModel.Verify(), "dot.LoginRequestMessage validation failed!");
                 long sizeLoginRequestMessage = LoginRequestMessageReceiverModel.Deserialize(out LoginRequestMessageReceiverValue);
@@ -358,9 +358,9 @@ public class Client : FBE.Client, IClientListener
                     var text = LoginRequestMessageReceiverValue.ToString();
                     listener.OnReceiveLog(text);
                 }
-                ((IReceiverListener)listener).OnReceive(LoginRequestMessageReceiverValue);
+                listener.OnReceive(LoginRequestMessageReceiverValue);
                 return true;
-            case 11001: // dot.CommandMessage
+            case global::dot.CommandMessage.FBETypeConst:
                 CommandMessageReceiverModel.Attach(buffer, offset);
                 Debug.Assert(CommandMessageReceiverModel.Verify(), "dot.CommandMessage validation failed!");
                 long sizeCommandMessage = CommandMessageReceiverModel.Deserialize(out CommandMessageReceiverValue);
@@ -370,7 +370,7 @@ public class Client : FBE.Client, IClientListener
                     var text = CommandMessageReceiverValue.ToString();
                     listener.OnReceiveLog(text);
                 }
-                ((IReceiverListener)listener).OnReceive(CommandMessageReceiverValue);
+                listener.OnReceive(CommandMessageReceiverValue);
                 return true;
         }
 

@@ -41,14 +41,14 @@ namespace FBE.dot
         public long Send(object obj) { return SendListener(this, obj); }
         public long SendListener(ISenderListener listener, object obj)
         {
-            if (obj is global::dot.UpgradeBuildingCommandMessage x2 && (x2.FBEType == global::dot.UpgradeBuildingCommandMessage.FBETypeConst))
-                return SendListener(listener, x2);
-            else if (obj is global::dot.Message x5 && (x5.FBEType == global::dot.Message.FBETypeConst))
-                return SendListener(listener, x5);
-            else if (obj is global::dot.LoginRequestMessage x11000 && (x11000.FBEType == global::dot.LoginRequestMessage.FBETypeConst))
-                return SendListener(listener, x11000);
-            else if (obj is global::dot.CommandMessage x11001 && (x11001.FBEType == global::dot.CommandMessage.FBETypeConst))
-                return SendListener(listener, x11001);
+            if (obj is global::dot.UpgradeBuildingCommandMessage upgradeBuildingCommandMessage && (upgradeBuildingCommandMessage.FBEType == global::dot.UpgradeBuildingCommandMessage.FBETypeConst))
+                return SendListener(listener, upgradeBuildingCommandMessage);
+            else if (obj is global::dot.Message message && (message.FBEType == global::dot.Message.FBETypeConst))
+                return SendListener(listener, message);
+            else if (obj is global::dot.LoginRequestMessage loginRequestMessage && (loginRequestMessage.FBEType == global::dot.LoginRequestMessage.FBETypeConst))
+                return SendListener(listener, loginRequestMessage);
+            else if (obj is global::dot.CommandMessage commandMessage && (commandMessage.FBEType == global::dot.CommandMessage.FBETypeConst))
+                return SendListener(listener, commandMessage);
             return 0;
         }
 
