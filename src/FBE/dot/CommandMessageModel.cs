@@ -42,7 +42,7 @@ namespace FBE.dot
             if (Buffer.Offset + model.FBEOffset - 4 > Buffer.Size)
                 return false;
 
-            uint fbeMessageSize = (uint)ReadUInt32(model.FBEOffset - 4);
+            uint fbeMessageSize = ReadUInt32(model.FBEOffset - 4);
             if (fbeMessageSize < model.FBESize)
                 return false;
 
@@ -96,7 +96,7 @@ namespace FBE.dot
                 return 0;
             }
 
-            uint messageSize = (uint)ReadUInt32(model.FBEOffset - 4);
+            uint messageSize = ReadUInt32(model.FBEOffset - 4);
             System.Diagnostics.Debug.Assert((messageSize >= model.FBESize), "Model is broken!");
             if (messageSize < model.FBESize)
             {

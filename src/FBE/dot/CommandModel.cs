@@ -34,7 +34,7 @@ namespace FBE.dot
             if ((Buffer.Offset + model.FBEOffset - 4) > Buffer.Size)
                 return false;
 
-            long fbeFullSize = (long)ReadUInt32(model.FBEOffset - 4);
+            long fbeFullSize = ReadUInt32(model.FBEOffset - 4);
             if (fbeFullSize < model.FBESize)
                 return false;
 
@@ -87,7 +87,7 @@ namespace FBE.dot
                 return 0;
             }
 
-            long fbeFullSize = (long)ReadUInt32(model.FBEOffset - 4);
+            long fbeFullSize = ReadUInt32(model.FBEOffset - 4);
             Debug.Assert((fbeFullSize >= model.FBESize), "Model is broken!");
             if (fbeFullSize < model.FBESize)
             {

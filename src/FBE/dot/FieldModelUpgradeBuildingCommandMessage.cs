@@ -42,7 +42,7 @@ namespace FBE.dot
                 if ((_buffer.Offset + FBEOffset + FBESize) > _buffer.Size)
                     return 0;
 
-                uint fbeStructOffset = (uint)ReadUInt32(FBEOffset);
+                uint fbeStructOffset = ReadUInt32(FBEOffset);
                 if ((fbeStructOffset == 0) || ((_buffer.Offset + fbeStructOffset + 4) > _buffer.Size))
                     return 0;
 
@@ -72,16 +72,16 @@ namespace FBE.dot
             if ((_buffer.Offset + FBEOffset + FBESize) > _buffer.Size)
                 return true;
 
-            uint fbeStructOffset = (uint)ReadUInt32(FBEOffset);
+            uint fbeStructOffset = ReadUInt32(FBEOffset);
             if ((fbeStructOffset == 0) || ((_buffer.Offset + fbeStructOffset + 4 + 4) > _buffer.Size))
                 return false;
 
-            uint fbeStructSize = (uint)ReadUInt32(fbeStructOffset);
+            uint fbeStructSize = ReadUInt32(fbeStructOffset);
             if (fbeStructSize < 8)
                 return false;
 
-            uint fbeStructType = (uint)ReadUInt32(fbeStructOffset + 4);
-            if (fbeVerifyType && ((long)fbeStructType != FBEType))
+            uint fbeStructType = ReadUInt32(fbeStructOffset + 4);
+            if (fbeVerifyType && (fbeStructType != FBEType))
                 return false;
 
             _buffer.Shift(fbeStructOffset);
@@ -119,12 +119,12 @@ namespace FBE.dot
             if ((_buffer.Offset + FBEOffset + FBESize) > _buffer.Size)
                 return 0;
 
-            uint fbeStructOffset = (uint)ReadUInt32(FBEOffset);
+            uint fbeStructOffset = ReadUInt32(FBEOffset);
             Debug.Assert((fbeStructOffset > 0) && !((_buffer.Offset + fbeStructOffset + 4 + 4) > _buffer.Size), "Model is broken!");
             if ((fbeStructOffset == 0) || ((_buffer.Offset + fbeStructOffset + 4 + 4) > _buffer.Size))
                 return 0;
 
-            uint fbeStructSize = (uint)ReadUInt32(fbeStructOffset);
+            uint fbeStructSize = ReadUInt32(fbeStructOffset);
             Debug.Assert((fbeStructSize >= 8), "Model is broken!");
             if (fbeStructSize < 8)
                 return 0;
