@@ -97,8 +97,7 @@ public class Client : FBE.Client, IClientListener
 
             if (Logging)
             {
-                var text = value.ToString();
-                listener.OnSendLog(text);
+                listener.OnSendLog(value.ToString());
             }
 
             // Send the serialized value
@@ -117,8 +116,7 @@ public class Client : FBE.Client, IClientListener
 
             if (Logging)
             {
-                var text = value.ToString();
-                listener.OnSendLog(text);
+                listener.OnSendLog(value.ToString());
             }
 
             // Send the serialized value
@@ -137,8 +135,7 @@ public class Client : FBE.Client, IClientListener
 
             if (Logging)
             {
-                var text = value.ToString();
-                listener.OnSendLog(text);
+                listener.OnSendLog(value.ToString());
             }
 
             // Send the serialized value
@@ -157,8 +154,7 @@ public class Client : FBE.Client, IClientListener
 
             if (Logging)
             {
-                var text = value.ToString();
-                listener.OnSendLog(text);
+                listener.OnSendLog(value.ToString());
             }
 
             // Send the serialized value
@@ -331,8 +327,7 @@ public class Client : FBE.Client, IClientListener
                 Debug.Assert((sizeUpgradeBuildingCommandMessage > 0), "dot.UpgradeBuildingCommandMessage deserialization failed!");
                 if (Logging)
                 {
-                    var text = UpgradeBuildingCommandMessageReceiverValue.ToString();
-                    listener.OnReceiveLog(text);
+                    listener.OnReceiveLog(UpgradeBuildingCommandMessageReceiverValue.ToString());
                 }
                 listener.OnReceive(UpgradeBuildingCommandMessageReceiverValue);
                 return true;
@@ -343,8 +338,7 @@ public class Client : FBE.Client, IClientListener
                 Debug.Assert((sizeMessage > 0), "dot.Message deserialization failed!");
                 if (Logging)
                 {
-                    var text = MessageReceiverValue.ToString();
-                    listener.OnReceiveLog(text);
+                    listener.OnReceiveLog(MessageReceiverValue.ToString());
                 }
                 listener.OnReceive(MessageReceiverValue);
                 return true;
@@ -355,8 +349,7 @@ public class Client : FBE.Client, IClientListener
                 Debug.Assert((sizeLoginRequestMessage > 0), "dot.LoginRequestMessage deserialization failed!");
                 if (Logging)
                 {
-                    var text = LoginRequestMessageReceiverValue.ToString();
-                    listener.OnReceiveLog(text);
+                    listener.OnReceiveLog(LoginRequestMessageReceiverValue.ToString());
                 }
                 listener.OnReceive(LoginRequestMessageReceiverValue);
                 return true;
@@ -367,8 +360,7 @@ public class Client : FBE.Client, IClientListener
                 Debug.Assert((sizeCommandMessage > 0), "dot.CommandMessage deserialization failed!");
                 if (Logging)
                 {
-                    var text = CommandMessageReceiverValue.ToString();
-                    listener.OnReceiveLog(text);
+                    listener.OnReceiveLog(CommandMessageReceiverValue.ToString());
                 }
                 listener.OnReceive(CommandMessageReceiverValue);
                 return true;

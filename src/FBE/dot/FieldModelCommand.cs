@@ -24,7 +24,7 @@ namespace FBE.dot
         /// <summary>
         /// Get the Command model body size
         /// </summary>
-        public long FBEBody { get { long fbeResult = 8; return fbeResult; } }
+        public long FBEBody { get { return 8; } }
 
         /// <summary>
         /// Get the Command model extra size

@@ -27,8 +27,7 @@ namespace FBE.dot
         {
             get
             {
-                long fbeResult = 8 + parent.FBEBody - 4 - 4;
-                return fbeResult;
+                return 8 + parent.FBEBody - 4 - 4;
             }
         }
 

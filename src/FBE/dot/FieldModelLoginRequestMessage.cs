@@ -31,8 +31,7 @@ namespace FBE.dot
         {
             get
             {
-                long fbeResult = 8 + parent.FBEBody - 4 - 4 + userId.FBESize + token.FBESize;
-                return fbeResult;
+                return 8 + parent.FBEBody - 4 - 4 + userId.FBESize + token.FBESize;
             }
         }
 

@@ -24,7 +24,7 @@ namespace FBE.dot
         /// <summary>
         /// Get the Message model body size
         /// </summary>
-        public long FBEBody { get { long fbeResult = 8; return fbeResult; } }
+        public long FBEBody { get { return 8; } }
 
         /// <summary>
         /// Get the Message model extra size

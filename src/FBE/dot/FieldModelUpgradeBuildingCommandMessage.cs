@@ -30,7 +30,7 @@ namespace FBE.dot
         /// <summary>
         /// Get the UpgradeBuildingCommandMessage model body size
         /// </summary>
-        public long FBEBody { get { long fbeResult = 8 + parent.FBEBody - 4 - 4 + Id.FBESize; return fbeResult; } }
+        public long FBEBody { get { return 8 + parent.FBEBody - 4 - 4 + Id.FBESize; } }
 
         /// <summary>
         /// Get the UpgradeBuildingCommandMessage model extra size

@@ -54,9 +54,7 @@ namespace FBE.dot
         /// </summary>
         public long CreateBegin()
         {
-            long fbeMessageSize = 4 + model.FBESize;
-            long fbeAllocationSize = Buffer.Allocate(fbeMessageSize);
-            return fbeAllocationSize;
+            return Buffer.Allocate(4 + model.FBESize);
         }
 
         /// <summary>
@@ -79,8 +77,7 @@ namespace FBE.dot
         {
             long fbeBegin = CreateBegin();
             model.Set(value);
-            long fbeSize = CreateEnd(fbeBegin);
-            return fbeSize;
+            return CreateEnd(fbeBegin);
         }
 
         /// <summary>

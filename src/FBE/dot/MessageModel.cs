@@ -46,8 +46,7 @@ namespace FBE.dot
         /// </summary>
         public long CreateBegin()
         {
-            long fbeBegin = Buffer.Allocate(4 + model.FBESize);
-            return fbeBegin;
+            return Buffer.Allocate(4 + model.FBESize);
         }
 
         /// <summary>
@@ -72,8 +71,7 @@ namespace FBE.dot
 
             model.Set(value);
 
-            long fbeSize = CreateEnd(fbeBegin);
-            return fbeSize;
+            return CreateEnd(fbeBegin);
         }
 
         /// <summary>

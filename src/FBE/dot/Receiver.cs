@@ -65,8 +65,7 @@ namespace FBE.dot
 
                 if (Logging)
                 {
-                    string responseText = UpgradeBuildingCommandMessageValue.ToString();
-                    listener.OnReceiveLog(responseText);
+                    listener.OnReceiveLog(UpgradeBuildingCommandMessageValue.ToString());
                 }
                 listener.OnReceive(UpgradeBuildingCommandMessageValue);
                 return true;
@@ -81,8 +80,7 @@ namespace FBE.dot
 
                 if (Logging)
                 {
-                    string responseText = MessageValue.ToString();
-                    listener.OnReceiveLog(responseText);
+                    listener.OnReceiveLog(MessageValue.ToString());
                 }
                 listener.OnReceive(MessageValue);
                 return true;
@@ -97,8 +95,7 @@ namespace FBE.dot
 
                 if (Logging)
                 {
-                    string responseText = LoginRequestMessageValue.ToString();
-                    listener.OnReceiveLog(responseText);
+                    listener.OnReceiveLog(LoginRequestMessageValue.ToString());
                 }
                 listener.OnReceive(LoginRequestMessageValue);
                 return true;
@@ -113,8 +110,7 @@ namespace FBE.dot
 
                 if (Logging)
                 {
-                    string responseText = CommandMessageValue.ToString();
-                    listener.OnReceiveLog(responseText);
+                    listener.OnReceiveLog(CommandMessageValue.ToString());
                 }
                 listener.OnReceive(CommandMessageValue);
                 return true;

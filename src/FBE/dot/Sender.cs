@@ -61,8 +61,7 @@ namespace FBE.dot
 
             if (Logging)
             {
-                string responseText = value.ToString();
-                listener.OnSendLog(responseText);
+                listener.OnSendLog(value.ToString());
             }
             return SendSerialized(listener, fbeSize);
         }
@@ -76,8 +75,7 @@ namespace FBE.dot
 
             if (Logging)
             {
-                string responseText = value.ToString();
-                listener.OnSendLog(responseText);
+                listener.OnSendLog(value.ToString());
             }
             return SendSerialized(listener, fbeSize);
         }
@@ -91,8 +89,7 @@ namespace FBE.dot
 
             if (Logging)
             {
-                string responseText = value.ToString();
-                listener.OnSendLog(responseText);
+                listener.OnSendLog(value.ToString());
             }
             return SendSerialized(listener, fbeSize);
         }
@@ -106,8 +103,7 @@ namespace FBE.dot
 
             if (Logging)
             {
-                string responseText = value.ToString();
-                listener.OnSendLog(responseText);
+                listener.OnSendLog(value.ToString());
             }
             return SendSerialized(listener, fbeSize);
         }
